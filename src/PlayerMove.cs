@@ -46,7 +46,7 @@ public class PlayerMove : MonoBehaviour
         }
         if (Input.GetKey(KeyCode.S))
         {
-            transform.Translate(Vector3.forward * backSpeed * Time.deltaTime);
+            transform.Translate(Vector3.back * backSpeed * Time.deltaTime);
             body.GetComponent<Animator>().enabled = true;
             leg1.SetActive(false);
             leg2.SetActive(false);
