@@ -77,23 +77,25 @@ while ((line = Console.ReadLine()) != null)
     else if (words.Length == 2 && (words[0] == "enter" || words[0] == "exit"))
     {
         // Physics calls the player's trigger only while the player is active.
-        if (target?.GetComponent<Collider>() == null)
+        var collider = target?.GetComponent<Collider>();
+        if (collider == null)
         {
             Console.WriteLine($"no active collider {words[1]}");
         }
         else if (player.activeSelf && words[0] == "enter")
         {
-            move.OnTriggerEnter(target.GetComponent<Collider>());
+            move.OnTriggerEnter(collider);
         }
         else if (player.activeSelf)
         {
-            move.OnTriggerExit(target.GetComponent<Collider>());
+            move.OnTriggerExit(collider);
         }
     }
     else if ((words.Length == 3 || words.Length == 4) && words[0] == "click")
     {
         // As a button's On Click: the public method of the object's script, with the text where it takes one.
-        var method = target?.GetComponent<MonoBehaviour>()?.GetType().GetMethod(words[2]);
+        var script = target?.GetComponent<MonoBehaviour>();
+        var method = script?.GetType().GetMethod(words[2]);
         if (method == null)
         {
             Console.WriteLine($"no active object {words[1]} with {words[2]}");
@@ -105,7 +107,7 @@ while ((line = Console.ReadLine()) != null)
             {
                 toggle.isOn = !toggle.isOn;
             }
-            method.Invoke(target.GetComponent<MonoBehaviour>(), method.GetParameters().Length == 1 ? new object[] { words.Length == 4 ? words[3] : "" } : null);
+            method.Invoke(script, method.GetParameters().Length == 1 ? new object[] { words.Length == 4 ? words[3] : "" } : null);
         }
     }
     else
