@@ -150,6 +150,8 @@ public class PlayerMove : MonoBehaviour
             // The button object is hidden after use, so it can be pressed only once; Find looks up
             // an active object named "Button".
             GameObject.Find("Button").SetActive(false);
+            // Hiding it fires no trigger exit, so the flag is cleared here.
+            insideBtnCollider = false;
         }
         if (insideWrongDoorCollider)
         {

@@ -42,11 +42,12 @@ public class GameTests
     [Fact]
     public void PInsideTheButtonsTriggerSwapsTheDoorsOnlyThere()
     {
-        var r = Run("enter Button", "exit Button", "hold P 1", "enter Button", "hold P 1");
+        var r = Run("enter Button", "exit Button", "hold P 1", "enter Button", "hold P 1", "hold P 1");
         Assert.StartsWith("Tooltip shown\n", r[0]);
         Assert.StartsWith("Tooltip hidden\n", r[1]);
         Assert.StartsWith("player", r[2]);
         Assert.StartsWith("Door1 hidden\nDoor2 shown\nDoorSound plays\nTooltip hidden\nButton hidden\nplayer", r[4]);
+        Assert.StartsWith("player", r[5]);
     }
 
     [Fact]
